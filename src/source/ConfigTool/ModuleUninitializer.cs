@@ -38,11 +38,11 @@ namespace RuntimeSupport
     ModuleUninitializer ()
     {
       EventHandler 
-      SingleDomnUnloadEvenHanlder = 
+      SingletonDomainUnloadHandler = 
             new EventHandler (SingletonDomainUnload);
 
-      AppDomain.CurrentDomain.DomainUnload += SingleDomnUnloadEvenHanlder;
-      AppDomain.CurrentDomain.ProcessExit  += SingleDomnUnloadEvenHanlder;
+      AppDomain.CurrentDomain.DomainUnload += SingletonDomainUnloadHandler;
+      AppDomain.CurrentDomain.ProcessExit  += SingletonDomainUnloadHandler;
     }
 
     [ System.Security.SecurityCritical ]
@@ -64,20 +64,16 @@ namespace RuntimeSupport
         {
           while (E.MoveNext ())
           {
-            EventHandler event_Renamed = (EventHandler)E.Current;
-            object    obj = source;
-            EventArgs arguments_2 = arguments;
-            event_Renamed.Invoke (obj, arguments_2);
+            EventHandler handler = (EventHandler)E.Current;
+            handler.Invoke (source, arguments);
           }
         }
         finally
         {
-          System.Collections.IEnumerator
-          enm = E;
           System.IDisposable  
-          Enmtr = enm as System.IDisposable;
-          if (Enmtr != null)
-            Enmtr.Dispose ();
+          disposable = E as System.IDisposable;
+          if (disposable != null)
+            disposable.Dispose ();
         }
       }
       finally
