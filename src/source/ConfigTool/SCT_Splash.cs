@@ -28,7 +28,7 @@ namespace SinkConfigTool
     }
 
     void 
-    IDispose ()
+    DisposeComponents ()
     {
       if (this.components != null)
         this.components.Dispose ();
@@ -54,7 +54,7 @@ namespace SinkConfigTool
       this.configTool.TabIndex = 0;
       this.configTool.Text = "Configuration Tool";
       this.configTool.UseWaitCursor = true;
-      this.configTool.Click += new System.EventHandler (this.label1_Click);
+      this.configTool.Click += new System.EventHandler (this.configTool_Click);
       //
       // SCT_Splash_Image
       //
@@ -92,7 +92,7 @@ namespace SinkConfigTool
     }
 
     void
-    label1_Click (object sender, EventArgs e)
+    configTool_Click (object sender, EventArgs e)
     {
 
     }
@@ -105,7 +105,7 @@ namespace SinkConfigTool
       {
         try
         {
-          this.IDispose ();
+          this.DisposeComponents ();
         }
         finally
         {
