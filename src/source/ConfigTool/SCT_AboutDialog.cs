@@ -15,8 +15,7 @@ class SCT_AboutDialog
   private string GetBuildDateTime ()
   {
     DateTime buildAt = SCT_BuildTime.Timestamp.BuildAt;
-    string date = ("\n\nBuilt:\n" + buildAt.ToString ());
-    return date;
+    return "\n\nBuilt:\n" + buildAt.ToString ();
   }
 
   private void DisplayVersion (string Version)
